@@ -30,7 +30,7 @@ namespace Remote.Comm.Log {
         }
 
         public void InsertLogBat(System.Collections.Generic.List<Employee> employeeList, string operateTypeCode, string comment) {
-            var ecodes=string.Empty;
+            var ecodes=string.Join(",", employeeList.ConvertAll(e => e.Code));
             var batch = new OperateRecordBat();
             batch.ECodes = ecodes;
             batch.MCode = ManagerInfo.CurrentManagerInfo.Code;

@@ -50,11 +50,11 @@ namespace Remote.UserModel.Forms
                 return false;
             }
             //验证控制密码
-            bResult = UserInfoValidate.isValidControlPassword(txtPasswordConfirm.Text.Trim(), out strMsg);
+            bResult = UserInfoValidate.isValidControlPassword(txtControlPassword.Text.Trim(), out strMsg);
             if (!bResult)
             {
                 MessageBox.Show(strMsg, "温馨提示", MessageBoxButtons.OK);
-                this.txtPasswordConfirm.Focus();
+                this.txtControlPassword.Focus();
                 return false;
             }
             //验证是否能成账号密码组合

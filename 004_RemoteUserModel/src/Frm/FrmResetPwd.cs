@@ -7,7 +7,6 @@ using System.Threading;
 using Remote.SMS.Tentcent.Model;
 using Newtonsoft.Json;
 using Remote.SMS.Tentcent;
-using Remote.SMS.Huyi;
 
 namespace Remote.UserModel.Frm
 {

@@ -64,15 +64,21 @@ namespace Remote.Tests
     /// </summary>
     public sealed class StandIn : IDisposable
     {
-        private readonly Process process;
+        private Process process;
         private readonly List<string> output = new List<string>();
 
         public StandIn()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            string db = Path.Combine(dir, "standin.db");
+            string db = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin.db");
             File.Delete(db);
-            process = Process.Start(new ProcessStartInfo("mono", "ManagementServer.exe " + new Uri(ConfigurationManager.AppSettings["ServerUrl"]).Port + " " + db)
+            Start();
+        }
+
+        /// <summary>Starts it (again after Stop) on the same database file.</summary>
+        public void Start()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            process = Process.Start(new ProcessStartInfo("mono", "ManagementServer.exe " + new Uri(ConfigurationManager.AppSettings["ServerUrl"]).Port + " standin.db")
             {
                 WorkingDirectory = dir,
                 UseShellExecute = false,
@@ -80,13 +86,14 @@ namespace Remote.Tests
             });
             process.OutputDataReceived += (s, e) => { lock (output) output.Add(e.Data); };
             process.BeginOutputReadLine();
-            Wait(() => Last("listening") != null);
+            Wait(() => Last("listening") != null || process.HasExited, false);
+            Assert.False(process.HasExited, "the stand-in did not start");
         }
 
         /// <summary>The code of the last SMS the stand-in "sent" to this phone.</summary>
         public string CodeSentTo(string phone)
         {
-            Wait(() => Last("SMS to " + phone + ":") != null);
+            Wait(() => Last("SMS to " + phone + ":") != null, true);
             return Regex.Match(Last("SMS to " + phone + ":"), @"code (\d+)").Groups[1].Value;
         }
 
@@ -95,13 +102,13 @@ namespace Remote.Tests
             lock (output) return output.LastOrDefault(l => l != null && l.StartsWith(start));
         }
 
-        /// <summary>Pumps the UI thread's messages until the condition holds, ten seconds at most.</summary>
-        public static void Wait(Func<bool> condition)
+        /// <summary>Waits until the condition holds, ten seconds at most, pumping the UI thread's messages if asked.</summary>
+        public static void Wait(Func<bool> condition, bool pump)
         {
             var until = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < until)
             {
-                Application.DoEvents();
+                if (pump) Application.DoEvents();
                 Thread.Sleep(20);
             }
             Assert.True(condition(), "timed out");
@@ -109,7 +116,14 @@ namespace Remote.Tests
 
         public void Dispose()
         {
+            Stop();
+        }
+
+        public void Stop()
+        {
             process.Kill();
+            process.WaitForExit();
+            lock (output) output.Clear();
         }
     }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -62,13 +60,7 @@ namespace Remote.Tests
 
         private DataTable Accounts()
         {
-            using (var conn = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin.db")))
-            using (var adapter = new SQLiteDataAdapter("select * from Account where Account='" + account + "'", conn))
-            {
-                var table = new DataTable();
-                adapter.Fill(table);
-                return table;
-            }
+            return StandIn.Table("select * from Account where Account='" + account + "'");
         }
 
         [Fact]

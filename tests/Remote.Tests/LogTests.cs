@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SQLite;
 using System.Linq;
 using System.Reflection;
 using Remote.CacheData.Info;
@@ -139,26 +138,15 @@ namespace Remote.Tests
             Assert.Equal(new[] { "E21", "E22" }, batch.Select(r => (string)r["EmployeeCode"]).OrderBy(c => c));
             Assert.Contains("经理[张经理]对员工[备注:财务,Mac地址:00-11-22-33-44-22,IP地址:192.0.2.22]进行了关机操作。", Column(rows, "Comment"));
 
-            var opLog = StandInTable("select Remark, IPAddress from ManagerOperateLog where mid=" + mid);
+            var opLog = StandIn.Table("select Remark, IPAddress from ManagerOperateLog where mid=" + mid);
             Assert.Equal("修改了设置", opLog.Rows[0]["Remark"]);
-        }
-
-        private static DataTable StandInTable(string sql)
-        {
-            using (var conn = new SQLiteConnection("Data Source=" + System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin.db")))
-            using (var adapter = new SQLiteDataAdapter(sql, conn))
-            {
-                var table = new DataTable();
-                adapter.Fill(table);
-                return table;
-            }
         }
 
         [Fact]
         public void MonitoringLogsArePagedAndCountedOnTheServerOnly()
         {
             string code = "E" + mid;
-            StandInTable("insert into LogRecord (EmployeeCode, LogType, Content, LogTime) values "
+            StandIn.Table("insert into LogRecord (EmployeeCode, LogType, Content, LogTime) values "
                 + "('" + code + "', 'Web', 'a', '2026-03-01 08:00:00'), ('" + code + "', 'Web', 'b', '2026-03-01 09:00:00'), "
                 + "('" + code + "', 'App', 'c', '2026-03-01 10:00:00')");
             Login("0");

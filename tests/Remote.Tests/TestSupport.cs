@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Data;
+using System.Data.SQLite;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -88,6 +90,18 @@ namespace Remote.Tests
             process.BeginOutputReadLine();
             Wait(() => Last("listening") != null || process.HasExited, false);
             Assert.False(process.HasExited, "the stand-in did not start");
+        }
+
+        /// <summary>Runs SQL on the stand-in's own database file, as whoever runs it may.</summary>
+        public static DataTable Table(string sql)
+        {
+            using (var conn = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "standin.db")))
+            using (var adapter = new SQLiteDataAdapter(sql, conn))
+            {
+                var table = new DataTable();
+                adapter.Fill(table);
+                return table;
+            }
         }
 
         /// <summary>The code of the last SMS the stand-in "sent" to this phone.</summary>

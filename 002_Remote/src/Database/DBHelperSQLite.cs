@@ -8,19 +8,29 @@ namespace Remote.Database.SQLite.Helper
 {
     /// <summary>
     /// 本地SQLite数据库访问。库文件由appSettings的SQLiteDBPath指定（相对路径以程序目录为准），
-    /// 缺少的表在打开时由Schema.sql建立。
+    /// 缺少的表在第一次打开（或库文件新建）时由Schema.sql建立。
     /// </summary>
     public static class DBHelperSQLite
     {
+        private static readonly string schema = new StreamReader(typeof(DBHelperSQLite).Assembly.GetManifestResourceStream("Remote.Database.Schema.sql")).ReadToEnd();
+        /// <summary>
+        /// 已建过表的库文件
+        /// </summary>
+        private static string preparedPath;
+
         private static SQLiteConnection Open()
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ConfigurationManager.AppSettings["SQLiteDBPath"] ?? "Remote.db");
+            bool prepare = path != preparedPath || !File.Exists(path);
             var conn = new SQLiteConnection("Data Source=" + path);
             conn.Open();
-            using (var reader = new StreamReader(typeof(DBHelperSQLite).Assembly.GetManifestResourceStream("Remote.Database.Schema.sql")))
-            using (var cmd = new SQLiteCommand(reader.ReadToEnd(), conn))
+            if (prepare)
             {
-                cmd.ExecuteNonQuery();
+                using (var cmd = new SQLiteCommand(schema, conn))
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                preparedPath = path;
             }
             return conn;
         }

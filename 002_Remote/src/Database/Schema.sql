@@ -1,4 +1,4 @@
--- Local database of the manager client. Run on every start; makes only what is missing.
+-- Local database of the manager client. Run when a program first opens it; makes only what is missing.
 create table if not exists EmployeeEx (
     ID integer primary key autoincrement,
     EID integer not null,

@@ -65,6 +65,7 @@ namespace Remote.Comm.Log {
             log.EmployeeCode = "";
             log.Comment = remark;
             var jsonstr = JsonHelper.ToJsonString(log);
+            HandlerSendM2S.Instance.Send_Manager_InsertOperateRecord(log);
         }
 
         public static string GetCommentPrefix(Employee employee, string operateTypeCode, string managername) {

@@ -131,9 +131,11 @@ namespace Remote.Tests
         {
             Login("0");
             RecordOperations();
+            EmployeeLogHelper.InsertManagerOpLog(managerCode, "修改了分组");
             int total = 0;
             var rows = OperateRecordHelper.GetListByPage("ManagerCode='" + managerCode + "'", 1, 20, ref total);
-            Assert.Equal(7, total);
+            Assert.Equal(8, total);
+            Assert.Equal(new[] { "" }, rows.Rows.Cast<DataRow>().Where(r => (string)r["Comment"] == "修改了分组").Select(r => r["EmployeeCode"].ToString()));
             var batch = rows.Rows.Cast<DataRow>().Where(r => (string)r["Comment"] == "批量关机").ToList();
             Assert.Equal(new[] { "E21", "E22" }, batch.Select(r => (string)r["EmployeeCode"]).OrderBy(c => c));
             Assert.Contains("经理[张经理]对员工[备注:财务,Mac地址:00-11-22-33-44-22,IP地址:192.0.2.22]进行了关机操作。", Column(rows, "Comment"));

@@ -43,7 +43,7 @@ namespace Remote.Tests
             Assert.Equal(System.DateTime.Today, stored.CreateTime.Date);
 
             Assert.True(dal.QueryEmpInfo("7"));
-            Assert.Equal(2, dal.QueryEmps().Rows.Count);
+            Assert.Equal(new[] { 7L, 8L }, dal.QueryEmps().Rows.Cast<System.Data.DataRow>().Select(r => (long)r["eid"]).OrderBy(e => e));
             Assert.Equal(new[] { 8L }, dal.QueryEmps("where eid > 7").Rows.Cast<System.Data.DataRow>().Select(r => (long)r["eid"]));
 
             Assert.True(dal.Delete(stored.ID.ToString()));

@@ -2,7 +2,6 @@
 create table if not exists EmployeeEx (
     ID integer primary key autoincrement,
     EID integer not null,
-    Code varchar(36),
     CreateTime datetime,
     UpdateTime datetime,
     HardDriveTag varchar(100),

@@ -17,7 +17,7 @@ namespace Remote.Manager.SQLiteDAL
         public DataTable QueryEmps()
         {
             DataTable dt = null;
-            var sql = "select code from EmployeeEx";
+            var sql = "select eid from EmployeeEx";
             SQLiteParameter[] parms = null;
             dt = DBHelperSQLite.ExecuteQuery(sql, parms);
             return dt;

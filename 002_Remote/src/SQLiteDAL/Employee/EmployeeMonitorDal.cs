@@ -60,11 +60,12 @@ namespace Remote.SQLiteDAL.Employee
 
         public static bool AddOrUpdateList(IList<EmployeeMonitorModel> model)
         {
+            bool result = true;
             foreach (var employeeMonitorModel in model)
             {
-                AddOrUpdate(employeeMonitorModel);
+                result &= AddOrUpdate(employeeMonitorModel);
             }
-            return true;
+            return result;
         }
 
         public static EmployeeMonitorModel Get(int employeeId)

@@ -14,7 +14,7 @@ using Remote.Model.Log;
 namespace Remote.Comm.Log {
     public class ManagerLogHelperLocal : IManagerLogHelper {
         public bool InsertLog(ManagerLogInfo managerLogInfo) {
-            CommonUtil.TryCatch(() => {
+            var written = CommonUtil.TryCatch(() => {
                 var sqlStr = "insert into ManagerLogInfo(loginname,IPAddress,CreateTime,Remark,IsGD,LoginTime,LogOutTime) values(@loginname,@IPAddress,@CreateTime,@Remark,@IsGD,@LoginTime,@LogOutTime)";
                 var parameters = new[] {
                     new SQLiteParameter("@loginname", DbType.String, 50), 
@@ -36,7 +36,7 @@ namespace Remote.Comm.Log {
                 DBHelperSQLite.ExecuteSql(sqlStr, parameters);
             });
 
-            return true;
+            return written;
         }
         /// <summary>
         /// 功能描述：更新管理员登出时间

@@ -61,17 +61,19 @@ namespace Remote.Base.Utils
     public static class CommonUtil
     {
         /// <summary>
-        /// 执行action，异常只记日志
+        /// 执行action，异常只记日志；action抛出异常时返回false
         /// </summary>
-        public static void TryCatch(Action action)
+        public static bool TryCatch(Action action)
         {
             try
             {
                 action();
+                return true;
             }
             catch (Exception e)
             {
                 Remote.Base.Helper.LoggerHelper.WriteLog("Method:" + action.Method.Name + "|Message:" + e.Message);
+                return false;
             }
         }
     }

@@ -194,7 +194,11 @@ namespace Remote.CacheData.Info
                         var s = streamReader.ReadToEnd();
                         return null;
                     }
-                    return Image.FromStream(httpWebResponse.GetResponseStream());
+                    // An image needs its stream for as long as it lives, and the response's stream
+                    // closes with the response, so the image is read from a copy in memory.
+                    var memoryStream = new MemoryStream();
+                    httpWebResponse.GetResponseStream().CopyTo(memoryStream);
+                    return Image.FromStream(memoryStream);
                 }
             }
             catch (Exception)

@@ -82,6 +82,10 @@ namespace Remote.UserModel.Forms
             bool bResult = WebAPI.SendSmsCode(phone, agentID, mID, isDomestic, out strMsg);//true 表示验证码发送成功
 
 
+            // The dialog may have been closed before the service answered; then nothing is left
+            // to update.
+            if (this.IsDisposed || !this.IsHandleCreated)
+                return;
             // SendCode runs on a worker thread, so label and text box updates are marshalled
             // through Invoke. The else branch covers a call made on the UI thread.
             if (this.InvokeRequired)

@@ -23,6 +23,13 @@ namespace Remote.UserModel.Frm
         /// 发送验证码的时间间隔 60
         /// </summary>
         private int sendSpan = 60;
+        /// <summary>
+        /// Account, mobile and region are captured on the UI thread when the code is requested, so
+        /// SendCodeMethod on the worker thread never reads the controls.
+        /// </summary>
+        private string sendAccount = string.Empty;
+        private string sendMobile = string.Empty;
+        private bool sendChina = true;
 
         public FrmResetPwd()
         {
@@ -43,8 +50,8 @@ namespace Remote.UserModel.Frm
                 // The SMS request uses the half-width number, while btnReset_Click passes the
                 // trimmed text unconverted and sends the region as cbChina.Checked rather than as
                 // a "+86" prefix.
-                model.PhoneNumberSet = ToDBC(this.tbMobile.Text.Trim());
-                if (this.cbChina.Checked)
+                model.PhoneNumberSet = ToDBC(this.sendMobile);
+                if (this.sendChina)
                 {
                     model.PhoneNumberSet = "+86" + model.PhoneNumberSet;
                     model.Region = Remote.SMS.Tentcent.Model.Region.CHINA;
@@ -55,7 +62,7 @@ namespace Remote.UserModel.Frm
                 }
                 model.SendTid = -1;
                 model.TimeSpan = 120;
-                model.SendAccount = this.tbAccount.Text.Trim();
+                model.SendAccount = this.sendAccount;
 
                 string sendStatus = WebAPI.HttpPost("http://smsapi.example/SMS/ResetPwd", model);
                 SendStatusModel statusModel = JsonConvert.DeserializeObject<SendStatusModel>(sendStatus);
@@ -66,16 +73,19 @@ namespace Remote.UserModel.Frm
                     MessageBox.Show(statusModel.Message);
                     // Zeroing the countdown makes the next Timer_Tick take it to -1, clamp it back
                     // to 0 and re-enable the button, so a rejected send can be retried after about
-                    // one second instead of sixty.
-                    this.sendSpan = 0;
+                    // one second instead of sixty. The exchange is atomic, so the timer's decrement
+                    // cannot overwrite it.
+                    Interlocked.Exchange(ref this.sendSpan, 0);
                 }
                 Mobile1 = model.PhoneNumberSet;
             }
             catch (Exception exp)
             {
-                // Exceptions are only logged and sendSpan is left alone, so the button stays
-                // disabled until the full countdown ends.
+                // A failed send is logged and shown, and the countdown is zeroed as for a rejected
+                // one, so the code can be requested again.
                 LoggerHelper.WriteLog("FrmResetPwd->btnSend_Click:" + exp.Message);
+                MessageBox.Show("网络异常，请稍后再试！");
+                Interlocked.Exchange(ref this.sendSpan, 0);
             }
         }
 
@@ -109,6 +119,9 @@ namespace Remote.UserModel.Frm
             timer.Tick += new EventHandler(Timer_Tick);
             timer.Start();
 
+            this.sendAccount = this.tbAccount.Text.Trim();
+            this.sendMobile = this.tbMobile.Text.Trim();
+            this.sendChina = this.cbChina.Checked;
             // The HTTP request runs off the UI thread so the countdown timer keeps ticking while
             // it waits.
             t = new Thread(new ThreadStart(SendCodeMethod));
@@ -117,7 +130,7 @@ namespace Remote.UserModel.Frm
 
         private void Timer_Tick(object sender, EventArgs e)
         {
-            sendSpan--;
+            Interlocked.Decrement(ref sendSpan);
             // The worker thread can zero sendSpan before this tick runs, so the decrement may go
             // below zero; clamping keeps the "reached zero" branch reachable.
             if (sendSpan < 0)
@@ -364,6 +377,11 @@ namespace Remote.UserModel.Frm
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            // A countdown still running when the form goes is stopped with it.
+            if (disposing && (timer != null))
+            {
+                timer.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -1,5 +1,5 @@
 // STAND-IN, not the real skin library: CCWin is served by no registry. It holds only the members
-// that the designer code of 004_RemoteUserModel sets; they are kept and do not paint anything,
+// that the designer code of RemoteUserModel sets; they are kept and do not paint anything,
 // except SkinMain.Back, which shows as the form's background image.
 using System.Drawing;
 using System.Windows.Forms;

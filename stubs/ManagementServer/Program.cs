@@ -1,5 +1,5 @@
-// STAND-IN, not the real thing: the management server (M2S calls of 001_RemoteCommLog) and the
-// account / SMS web service (004_RemoteUserModel) cannot be had here. This one small program plays
+// STAND-IN, not the real thing: the management server (M2S calls of RemoteCommLog) and the
+// account / SMS web service (RemoteUserModel) cannot be had here. This one small program plays
 // both on 127.0.0.1:<port>. It keeps what it is sent in its own SQLite file and answers every query
 // from it; an SMS it "sends" is written to its console.
 // Start: mono ManagementServer.exe <port> [database file]

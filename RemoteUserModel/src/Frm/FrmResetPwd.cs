@@ -77,7 +77,7 @@ namespace Remote.UserModel.Frm
                     // cannot overwrite it.
                     Interlocked.Exchange(ref this.sendSpan, 0);
                 }
-                Mobile1 = model.PhoneNumberSet;
+                SentPhoneNumber = model.PhoneNumberSet;
             }
             catch (Exception exp)
             {
@@ -89,7 +89,7 @@ namespace Remote.UserModel.Frm
             }
         }
 
-        private string Mobile1 { get; set; }
+        private string SentPhoneNumber { get; set; }
 
         /// <summary>
         /// 发送验证码按钮事件处理程序
@@ -189,8 +189,8 @@ namespace Remote.UserModel.Frm
                     string controlPass = this.tbControlPwd.Text.Trim();
                     string message = string.Empty;
 
-                    bool flag = WebAPI.DoResetPassword(account, pwd, controlPass, smsCode, mobile, this.cbChina.Checked, out message);
-                    if (flag)
+                    bool isReset = WebAPI.DoResetPassword(account, pwd, controlPass, smsCode, mobile, this.cbChina.Checked, out message);
+                    if (isReset)
                     {
                         MessageBox.Show("密码重置成功！");
                         this.Close();
@@ -224,9 +224,9 @@ namespace Remote.UserModel.Frm
         private void tbAccount_Validating(object sender, CancelEventArgs e)
         {
             string message;
-            bool flag = UserInfoValidate.isValidAccount(this.tbAccount.Text.Trim(), out message);
+            bool valid = UserInfoValidate.isValidAccount(this.tbAccount.Text.Trim(), out message);
             this.lblError.Text = message;
-            if (!flag)
+            if (!valid)
             {
                 // Because AutoValidate is EnablePreventFocusChange, cancelling keeps focus in this
                 // box until the entry is valid.
@@ -246,9 +246,9 @@ namespace Remote.UserModel.Frm
                 return;
             }
             string message;
-            bool flag = UserInfoValidate.isValidPassword(this.tbPwd.Text.Trim(), out message);
+            bool valid = UserInfoValidate.isValidPassword(this.tbPwd.Text.Trim(), out message);
             this.lblError.Text = message;
-            if (!flag)
+            if (!valid)
             {
                 e.Cancel = true;
                 return;
@@ -260,16 +260,16 @@ namespace Remote.UserModel.Frm
             string message;
             // The cross-check of account and both passwords runs first; the format of the
             // operation password is checked only after it passes.
-            bool flag1=UserInfoValidate.isValidAccountPass(this.tbAccount.Text.Trim(),this.tbPwd.Text.Trim(),this.tbControlPwd.Text.Trim(),out message) ;
-            if (!flag1)
+            bool validCombination=UserInfoValidate.isValidAccountPass(this.tbAccount.Text.Trim(),this.tbPwd.Text.Trim(),this.tbControlPwd.Text.Trim(),out message) ;
+            if (!validCombination)
             {
                 this.lblError.Text = message;
                 e.Cancel = true;
                 return;
             }
-            bool flag = UserInfoValidate.isValidControlPassword(this.tbControlPwd.Text.Trim(), out message);
+            bool valid = UserInfoValidate.isValidControlPassword(this.tbControlPwd.Text.Trim(), out message);
             this.lblError.Text = message;
-            if (!flag)
+            if (!valid)
             {
                 e.Cancel = true;
                 return;
@@ -284,32 +284,32 @@ namespace Remote.UserModel.Frm
         {
             string message = string.Empty;
             //验证注册账号
-            bool flag0 = UserInfoValidate.isValidAccount(this.tbAccount.Text.Trim(), out message);
-            if (!flag0)
+            bool validAccount = UserInfoValidate.isValidAccount(this.tbAccount.Text.Trim(), out message);
+            if (!validAccount)
             {
                 MessageBox.Show(message, "温馨提示", MessageBoxButtons.OK);
                 this.tbAccount.Focus();
                 return false;
             }
             //验证登录密码
-            bool flag1 = UserInfoValidate.isValidPassword(this.tbPwd.Text.Trim(), out message);
-            if (!flag1)
+            bool validPassword = UserInfoValidate.isValidPassword(this.tbPwd.Text.Trim(), out message);
+            if (!validPassword)
             {
                 MessageBox.Show(message, "温馨提示", MessageBoxButtons.OK);
                 this.tbPwd.Focus();
                 return false;
             }
             //验证操作密码
-            bool flag2 = UserInfoValidate.isValidControlPassword(this.tbControlPwd.Text.Trim(), out message);
-            if (!flag2)
+            bool validControlPassword = UserInfoValidate.isValidControlPassword(this.tbControlPwd.Text.Trim(), out message);
+            if (!validControlPassword)
             {
                 MessageBox.Show(message, "温馨提示", MessageBoxButtons.OK);
                 this.tbControlPwd.Focus();
                 return false;
             }
             //验证登录密码和操作密码都不能相同
-            bool flag5 = UserInfoValidate.isValidAccountPass(this.tbAccount.Text.Trim(), this.tbPwd.Text.Trim(), this.tbControlPwd.Text.Trim(), out message);
-            if (!flag5)
+            bool validCombination = UserInfoValidate.isValidAccountPass(this.tbAccount.Text.Trim(), this.tbPwd.Text.Trim(), this.tbControlPwd.Text.Trim(), out message);
+            if (!validCombination)
             {
                 MessageBox.Show(message, "温馨提示", MessageBoxButtons.OK);
                 return false;
@@ -320,8 +320,8 @@ namespace Remote.UserModel.Frm
             {
                 // Domestic numbers have no prefix: 11 digits, a leading 1 and a second digit from
                 // 2 to 9.
-                bool flag3 = System.Text.RegularExpressions.Regex.IsMatch(mobile, @"^1[23456789]\d{9}$");
-                if (!flag3)
+                bool validMobile = System.Text.RegularExpressions.Regex.IsMatch(mobile, @"^1[23456789]\d{9}$");
+                if (!validMobile)
                 {
                     MessageBox.Show("手机号码格式不对，请检查！", "温馨提示", MessageBoxButtons.OK);
                     this.tbMobile.Focus();
@@ -332,8 +332,8 @@ namespace Remote.UserModel.Frm
             {
                 // International numbers allow an optional '+', then 8 to 15 digits with no leading
                 // zero.
-                bool flag4 = System.Text.RegularExpressions.Regex.IsMatch(mobile, "^\\+?[1-9][0-9]{7,14}$");
-                if (!flag4)
+                bool validMobile = System.Text.RegularExpressions.Regex.IsMatch(mobile, "^\\+?[1-9][0-9]{7,14}$");
+                if (!validMobile)
                 {
                     MessageBox.Show("国际手机号码格式不对，请检查是否加国际区位！", "温馨提示", MessageBoxButtons.OK);
                     this.tbMobile.Focus();

@@ -236,7 +236,7 @@ namespace Remote.UserModel.Forms
 
         private void txtCode_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar != 8 && !char.IsDigit(e.KeyChar))//8:退格键
+            if (e.KeyChar != (char)Keys.Back && !char.IsDigit(e.KeyChar))//退格键
             {
                 e.Handled = true;
             }

@@ -212,8 +212,8 @@ namespace Remote.UserModel.Frm
 
         private void tbCode_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Only digits and Backspace (char 8) are accepted as keystrokes in the code box.
-            if ((!char.IsDigit(e.KeyChar)) && e.KeyChar != (char)8)
+            // Only digits and Backspace are accepted as keystrokes in the code box.
+            if ((!char.IsDigit(e.KeyChar)) && e.KeyChar != (char)Keys.Back)
                 e.Handled = true;
         }
 

@@ -191,7 +191,7 @@ namespace Remote.CacheData.Info
                         // this is a text response - no image!!! 
                         var stream = httpWebResponse.GetResponseStream();
                         var streamReader = new StreamReader(stream, Encoding.UTF8);
-                        var s = streamReader.ReadToEnd();
+                        streamReader.ReadToEnd();
                         return null;
                     }
                     // An image needs its stream for as long as it lives, and the response's stream

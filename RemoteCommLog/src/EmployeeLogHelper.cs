@@ -64,7 +64,6 @@ namespace Remote.Comm.Log {
             log.ManagerCode = managercode;
             log.EmployeeCode = "";
             log.Comment = remark;
-            var jsonstr = JsonHelper.ToJsonString(log);
             HandlerSendM2S.Instance.Send_Manager_InsertOperateRecord(log);
         }
 

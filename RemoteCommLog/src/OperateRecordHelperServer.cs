@@ -70,7 +70,7 @@ namespace Remote.Comm.Log {
 
         public void InsertManagerOpLog(String remark) {
             ManagerOperateLog log=new ManagerOperateLog();
-            log.mid = (int)ManagerInfo.CurrentManagerInfo.MID;
+            log.mid = ManagerInfo.CurrentManagerInfo.MID;
             log.IsGD = false;
             log.IPAddress = ManagerInfo.CurrentManagerInfo.IPAddress;
             log.Remark = remark;
